@@ -1,0 +1,6 @@
+/// <summary>
+/// The feedback dialog, tagged GopYDialog.
+/// </summary>
+public class GopYDialog : PopupDialog
+{
+}

@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using System.IO;
+using SimpleJSON;
+using Xunit;
+
+public class JSONArrayTests
+{
+    [Fact]
+    public void ReadsWritesRemovesAndPrints()
+    {
+        JSONArray array = new JSONArray();
+        JSONArray first = new JSONArray(), second = new JSONArray(), third = new JSONArray();
+        array[5] = first;
+        array["key"] = second;
+        array.Add("ignored", third);
+        Assert.Equal(3, array.Count);
+        Assert.Same(second, array[1]);
+        Assert.IsType<JSONLazyCreator>(array[3]);
+        Assert.IsType<JSONLazyCreator>(array[-1]);
+        Assert.IsType<JSONLazyCreator>(array["key"]);
+        array[0] = third;
+        Assert.Equal(new JSONNode[] { third, second, third }, new List<JSONNode>(array.Childs));
+
+        Assert.Equal("[ [  ], [  ], [  ] ]", array.ToString());
+        Assert.Equal("[ \n   [ \n   ], \n   [ \n   ], \n   [ \n   ]\n]", array.ToString(""));
+
+        Assert.Null(array.Remove(3));
+        Assert.Same(second, array.Remove(1));
+        Assert.Same(first, array.Remove(first));
+        Assert.Equal(2, array.Count);
+        int enumerated = 0;
+        foreach (JSONNode node in array)
+        {
+            Assert.Same(third, node);
+            enumerated++;
+        }
+        Assert.Equal(2, enumerated);
+    }
+
+    [Fact]
+    public void SerializesTagCountAndItems()
+    {
+        JSONArray array = new JSONArray();
+        array.Add("", new JSONArray());
+        MemoryStream stream = new MemoryStream();
+        array.Serialize(new BinaryWriter(stream));
+        Assert.Equal(new byte[] { 1, 1, 0, 0, 0, 1, 0, 0, 0, 0 }, stream.ToArray());
+    }
+}
