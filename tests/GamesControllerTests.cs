@@ -105,13 +105,16 @@ public class GamesControllerTests : SceneTest
     {
         Open(() => scene.Server.Answers["GET_GAME_TYPES"] = Pms("status", false, "message", "Hệ thống bận"));
         Assert.Equal("Hệ thống bận", ModalMessage);
+        Assert.False(scene.Modal.btnCancel.gameObject.activeSelf);
     }
 
     [Fact]
     public void TappingATileSwitchesZoneLogsInAndLoadsTheLobby()
     {
         Open();
+        Assert.False(scene.WaitingIndicator.activeSelf);
         Tap("Syrevia_MauBinh");
+        Assert.True(scene.WaitingIndicator.activeSelf);
         Assert.False(c.gameObj[2].GetComponent<Button>().interactable);
         Assert.True(c.gameObj[0].GetComponent<Button>().interactable);
         GameListScene.Frames(5);
@@ -199,21 +202,28 @@ public class GamesControllerTests : SceneTest
         scene.Modal.btnCancel.onClick.Invoke();
         GameUserData.SetBlockInvite();
         scene.Server.Push("FRIEND_REQUEST_INVITE_GAME", Pms("status", true, "msg", "Mời lại", "zone_name", Config.SFS_DEFAULT_ZONE, "roomID", 3));
+        scene.Server.Invite(Pms("msg", "Mời lại", "zone_name", Config.SFS_DEFAULT_ZONE, "roomID", 3));
         GameListScene.Frames(3);
         Assert.Null(ModalMessage);
-        Assert.DoesNotContain("USER_JOIN_ROOM", scene.Server.Received);
+        Tap("Syrevia_MauBinh");
+        GameListScene.Frames(5);
+        Assert.Equal("Syrevia Lobby", ActiveScene);
     }
 
     [Fact]
     public void ServerMessagesUpdateTickerCashMailAndMessages()
     {
         Open();
+        RectTransform tickerText = c.TextRunNotification.txtContent.GetComponent<RectTransform>();
+        Assert.Equal(-10, tickerText.anchoredPosition.x);
+        GameListScene.Frames(196);
+        Assert.Equal(400, tickerText.anchoredPosition.x);
         scene.Server.Push("SYREVIA_NOTIFICATION", Pms("status", true, "message", "Sự kiện mới"));
         scene.Server.UserVariables[GameListScene.UserName]["UserCash"] = 2000000.0;
         scene.Server.Push("PLAYER_CHANGE_CASH", Pms("status", true, "userMessageAffect", "Bạn được cộng tiền"));
         scene.Server.Push("GET_COUNT_EMAIL_UNREAD", Pms("status", true, "countEmailUnread", 0));
         GameListScene.Frames(2);
-        Assert.EndsWith("Sự kiện mới", c.TextRunNotification.txtContent.text);
+        Assert.Matches("^Chào mừng.*Sự kiện mới$", c.TextRunNotification.txtContent.text);
         Assert.Equal("2,000,000", c.btnNapTienK.GetComponentInChildren<Text>().text);
         Assert.Equal("Bạn được cộng tiền", ModalMessage);
         Assert.False(c.imgEmailUnread.gameObject.activeSelf);
@@ -370,6 +380,7 @@ public class GamesControllerTests : SceneTest
         Open(() => GameUserData.setIsAutoLogin(true));
         c.QuitGame();
         scene.Modal.btnCancel.onClick.Invoke();
+        Assert.Null(ModalMessage);
         Assert.Equal("Syrevia GameList", ActiveScene);
         Assert.True(ConnectionManager.IsInitialized);
         c.QuitGame();

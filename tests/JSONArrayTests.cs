@@ -18,8 +18,8 @@ public class JSONArrayTests
         Assert.IsType<JSONLazyCreator>(array[3]);
         Assert.IsType<JSONLazyCreator>(array[-1]);
         Assert.IsType<JSONLazyCreator>(array["key"]);
-        array[0] = third;
-        Assert.Equal(new JSONNode[] { third, second, third }, new List<JSONNode>(array.Childs));
+        array[2] = first;
+        Assert.Equal(new JSONNode[] { first, second, first }, new List<JSONNode>(array.Childs));
 
         Assert.Equal("[ [  ], [  ], [  ] ]", array.ToString());
         Assert.Equal("[ \n   [ \n   ], \n   [ \n   ], \n   [ \n   ]\n]", array.ToString(""));
@@ -27,14 +27,13 @@ public class JSONArrayTests
         Assert.Null(array.Remove(3));
         Assert.Same(second, array.Remove(1));
         Assert.Same(first, array.Remove(first));
-        Assert.Equal(2, array.Count);
-        int enumerated = 0;
+        Assert.Same(third, array.Remove(third));
+        List<object> enumerated = new List<object>();
         foreach (JSONNode node in array)
         {
-            Assert.Same(third, node);
-            enumerated++;
+            enumerated.Add(node);
         }
-        Assert.Equal(2, enumerated);
+        Assert.Equal(new object[] { first }, enumerated);
     }
 
     [Fact]
