@@ -157,7 +157,6 @@ public class GameListScene
         c.txtPlayerName = Add<Text>(header, "PlayerName");
         c.txtVipName = Add<Text>(header, "VipName");
         c.avatarPlayer = Add<Image>(header, "Avatar");
-        c.avatarPlayer.sprite = null;
         c.btnNapTienK = NewButton(header, "NapTienK");
         c.btnNapTienS = NewButton(header, "NapTienS");
         c.btnFreeSiling = NewButton(header, "FreeSiling");

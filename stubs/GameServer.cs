@@ -116,7 +116,7 @@ public class GameServer
                 client.Raise(SFSEvent.LOGIN_ERROR, new Hashtable { { "errorMessage", "Sai tên đăng nhập hoặc mật khẩu" } });
                 return;
             }
-            client.MySelf = new User(login.UserName, UserVariables[login.UserName]);
+            client.MySelf = new User(UserVariables[login.UserName]);
             client.CurrentZone = login.ZoneName ?? client.config.Zone;
             client.Raise(SFSEvent.LOGIN, new Hashtable { { "user", client.MySelf } });
             return;

@@ -9,12 +9,10 @@ namespace Sfs2X.Entities
 {
     public class User
     {
-        public readonly string Name;
         private readonly IDictionary<string, object> variables;
 
-        public User(string name, IDictionary<string, object> variables)
+        public User(IDictionary<string, object> variables)
         {
-            Name = name;
             this.variables = variables;
         }
 

@@ -185,11 +185,6 @@ namespace UnityEngine
             values[key] = value;
         }
 
-        public static bool HasKey(string key)
-        {
-            return values.ContainsKey(key);
-        }
-
         public static void DeleteAll()
         {
             values.Clear();
