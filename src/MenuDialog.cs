@@ -99,6 +99,7 @@ public class MenuDialog : MonoBehaviour
 	}
 	
 	void BtnHopThuClick(){
+		ConnectionManager.Connection.RemoveAllEventListeners ();
 		AutoFade.LoadLevel("Syrevia HopThu");
 		dialogObject.SetActive(false);
 	}

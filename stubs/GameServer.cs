@@ -35,6 +35,8 @@ public class GameServer
     public readonly Dictionary<string, ISFSObject> Answers = new Dictionary<string, ISFSObject>();
     /// <summary>The extension commands received, in order.</summary>
     public readonly List<string> Received = new List<string>();
+    /// <summary>The logins received, in order.</summary>
+    public readonly List<LoginRequest> Logins = new List<LoginRequest>();
 
     public void AddUser(string name, string password, Dictionary<string, object> variables)
     {
@@ -110,6 +112,7 @@ public class GameServer
         LoginRequest login = request as LoginRequest;
         if (login != null)
         {
+            Logins.Add(login);
             string password;
             if (!passwords.TryGetValue(login.UserName, out password) || password != login.Password)
             {

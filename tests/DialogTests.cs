@@ -31,6 +31,10 @@ public class MenuDialogTests : SceneTest
         button.onClick.Invoke();
         Assert.Equal(expected, ActiveScene);
         Assert.Equal(entry != "DangXuat", ConnectionManager.IsInitialized);
+        // The left screen's handlers no longer act: a lost connection leaves the new scene as it is.
+        scene.Server.Stop();
+        ConnectionManager.Connection.ProcessEvents();
+        Assert.Equal(expected, ActiveScene);
     }
 
     [Fact]

@@ -184,13 +184,18 @@ public class GamesControllerTests : SceneTest
     [Fact]
     public void InvitationToAnotherZoneSwitchesAndLogsInFirst()
     {
-        Open();
+        Open(() =>
+        {
+            PlayerPrefs.SetString("loginType", "facebook");
+            PlayerPrefs.SetString("socialID", "fb-1001");
+        });
         scene.Server.Invite(Pms("msg", "Mời vào Phỏm", "zone_name", "Syrevia_Phom", "port", Config.SFS_DEFAULT_TCP_PORT + 1, "roomID", 3));
         GameListScene.Frames(1);
         scene.Modal.btnOk.onClick.Invoke();
         GameListScene.Frames(6);
         Assert.Equal("Syrevia_Phom", ActiveScene);
         Assert.Equal("Syrevia_Phom", ConnectionManager.Connection.CurrentZone);
+        Assert.Equal("fb-1001", scene.Server.Logins[scene.Server.Logins.Count - 1].Parameters.GetUtfString("socialID"));
     }
 
     [Fact]

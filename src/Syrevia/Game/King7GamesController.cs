@@ -387,12 +387,11 @@ namespace Syrevia.Game
                 if (pms.GetBool("status"))
                 {
                     int countEmailUnread = pms.GetInt("countEmailUnread");
-                    // The stored count is updated only when positive. A zero result just hides the
-                    // badge.
+                    // The stored count follows every result. A zero result hides the badge.
+                    this.countEmailUnread = countEmailUnread;
                     if (countEmailUnread > 0)
                     {
                         imgEmailUnread.gameObject.SetActive(true);
-                        this.countEmailUnread = countEmailUnread;
                         txtEmailUnread.text = countEmailUnread.ToString();
                     }
                     else
@@ -736,7 +735,7 @@ namespace Syrevia.Game
                 param.PutUtfString("type", GameUserData.getLoginType());
                 if (GameUserData.getLoginType() != "login")
                 {
-                    param.PutUtfString("socialID", GameUserData.getLoginType());
+                    param.PutUtfString("socialID", GameUserData.getSocialID());
                     param.PutUtfString("displayName", GameUserData.getSocialName());
                 }
                 param.PutUtfString("pass", hash);
@@ -1095,7 +1094,7 @@ namespace Syrevia.Game
             CloseDialogPhone();
             ISFSObject sfsObject = SFSObject.NewInstance();
             sfsObject.PutUtfString("displayName", sfs.MySelf.GetVariable("DisplayName").GetStringValue());
-            sfsObject.PutUtfString("mobile", txtPhone.text);
+            sfsObject.PutUtfString("mobile", txtPhone.text.Trim());
             sfsObject.PutUtfString("email", string.Empty);
             sfsObject.PutInt("sex", 0);
             sfs.Send(new ExtensionRequest("UPDATE_USER_INFO", sfsObject, sfs.LastJoinedRoom));
