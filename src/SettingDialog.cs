@@ -230,8 +230,8 @@ public class SettingDialog : MonoBehaviour
 		RectTransform rt = settingDialogObject.transform.GetChild (0).GetChild (0).GetChild (0).GetComponent<RectTransform> ();
 		// On an overlay canvas world units equal screen pixels. Otherwise the pointer is mapped
 		// through the main camera so it compares with world corners.
-		Vector2 mousePos = isCanvasOverlay?(Vector2)Input.mousePosition
-            				: (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		Vector2 mousePos = isCanvasOverlay?Input.mousePosition
+            				: Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		 
 		Vector3[] v = new Vector3[4];
 		rt.GetWorldCorners(v);

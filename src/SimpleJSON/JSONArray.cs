@@ -128,7 +128,7 @@ namespace SimpleJSON{
 		public override void Serialize (System.IO.BinaryWriter aWriter)
 		{
 			aWriter.Write((byte)JSONBinaryTag.Array);
-			aWriter.Write((int)m_List.Count);
+			aWriter.Write(m_List.Count);
 			for(int i = 0; i < m_List.Count; i++)
 			{
 				m_List[i].Serialize(aWriter);

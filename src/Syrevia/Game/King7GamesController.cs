@@ -157,10 +157,10 @@ namespace Syrevia.Game
             UpdateFriendRequest();
 
             userfriends = (UserFriends)FindObjectOfType(typeof(UserFriends));
-            userfriends.updateFriendRequest += new System.Action(UpdateFriendRequest);
+            userfriends.updateFriendRequest += UpdateFriendRequest;
 
             king7HopThu = (King7HopThu)FindObjectOfType(typeof(King7HopThu));
-            king7HopThu.updateEmailCount += new System.Action(CheckEmailUnread);
+            king7HopThu.updateEmailCount += CheckEmailUnread;
 
 
 
@@ -318,8 +318,8 @@ namespace Syrevia.Game
                 {
                     if (sfs.MySelf != null)
                     {
-                        btnNapTienK.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber((double)sfs.MySelf.GetVariable("UserCash").GetDoubleValue());
-                        btnNapTienS.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber((double)sfs.MySelf.GetVariable("UserCash_S").GetDoubleValue());
+                        btnNapTienK.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber(sfs.MySelf.GetVariable("UserCash").GetDoubleValue());
+                        btnNapTienS.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber(sfs.MySelf.GetVariable("UserCash_S").GetDoubleValue());
                     }
                 }
                 else
@@ -355,8 +355,8 @@ namespace Syrevia.Game
 
                             modalPanel.Show(userMessageAffect);
                         }
-                        btnNapTienK.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber((double)sfs.MySelf.GetVariable("UserCash").GetDoubleValue());
-                        btnNapTienS.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber((double)sfs.MySelf.GetVariable("UserCash_S").GetDoubleValue());
+                        btnNapTienK.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber(sfs.MySelf.GetVariable("UserCash").GetDoubleValue());
+                        btnNapTienS.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber(sfs.MySelf.GetVariable("UserCash_S").GetDoubleValue());
                     }
                 }
                 else
@@ -532,8 +532,8 @@ namespace Syrevia.Game
 
                             modalPanel.Show(userMessageAffect);
                         }
-                        btnNapTienK.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber((double)sfs.MySelf.GetVariable("UserCash").GetDoubleValue());
-                        btnNapTienS.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber((double)sfs.MySelf.GetVariable("UserCash_S").GetDoubleValue());
+                        btnNapTienK.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber(sfs.MySelf.GetVariable("UserCash").GetDoubleValue());
+                        btnNapTienS.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber(sfs.MySelf.GetVariable("UserCash_S").GetDoubleValue());
                     }
                 }
                 else
@@ -552,8 +552,8 @@ namespace Syrevia.Game
             spriteResource = Resources.LoadAll<Sprite>("Sprites/Lobby/number_person");
             txtPlayerName.text = sfs.MySelf.GetVariable("DisplayName").GetStringValue();
             StartCoroutine(Utility.Util.LoadAvatar(avatarPlayer, sfs.MySelf.GetVariable("UserAvatar").GetStringValue()));
-            btnNapTienK.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber((double)sfs.MySelf.GetVariable("UserCash").GetDoubleValue());
-            btnNapTienS.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber((double)sfs.MySelf.GetVariable("UserCash_S").GetDoubleValue());
+            btnNapTienK.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber(sfs.MySelf.GetVariable("UserCash").GetDoubleValue());
+            btnNapTienS.GetComponentInChildren<Text>().text = Commons.GetFriendlyNumber(sfs.MySelf.GetVariable("UserCash_S").GetDoubleValue());
             // Default currency is chosen once. It is KMK if the UserCash balance is positive,
             // otherwise KMS.
             if (string.IsNullOrEmpty(GameUserData.getSelectedCurrency()))
@@ -796,7 +796,7 @@ namespace Syrevia.Game
             float minScale = 1.15f;
             for (int i = 0; i < gameObj.Count; i++)
             {
-                float iconX = ((RectTransform)gameObj[i].GetComponent<RectTransform>()).position.x;
+                float iconX = gameObj[i].GetComponent<RectTransform>().position.x;
                 GameEntity gameEntity = gameObj[i].GetComponent<GameEntity>();
                 float screenWidth = Screen.width / 2;
                 // Items left of x = 110 or past the right screen edge are reset to normal scale
@@ -847,7 +847,7 @@ namespace Syrevia.Game
         public void btnNapTien_Click(int index)
         {
 
-            King7NapTien naptienGO = (GameObject.FindGameObjectWithTag("NapTienDialog")).GetComponent<King7NapTien>();
+            King7NapTien naptienGO = GameObject.FindGameObjectWithTag("NapTienDialog").GetComponent<King7NapTien>();
             naptienGO.isCanvasOverlay = true;
             naptienGO.Show(index==1? "KMK" : "KMS");
         }
@@ -884,7 +884,7 @@ namespace Syrevia.Game
         public void btnLeaderBoard_Click()
         {
 
-            King7XepHang king7XepHang = (GameObject.FindGameObjectWithTag("XepHangDialog")).GetComponent<King7XepHang>();
+            King7XepHang king7XepHang = GameObject.FindGameObjectWithTag("XepHangDialog").GetComponent<King7XepHang>();
             king7XepHang.Show();
         }
         /// <summary>
@@ -1084,7 +1084,7 @@ namespace Syrevia.Game
                 return;
             }
             // Accepts digits only, with no spaces, plus sign or separators after trimming.
-            var match = Regex.Match(txtPhone.text.ToString().Trim(), "^[0-9]+$", RegexOptions.IgnoreCase);
+            var match = Regex.Match(txtPhone.text.Trim(), "^[0-9]+$", RegexOptions.IgnoreCase);
             if (!match.Success)
             {
                 modalPanel.Show("Số điện thoại không đúng định dạng");
@@ -1160,7 +1160,7 @@ namespace Syrevia.Game
 
         public void btnFriends_Click()
         {
-            King7Friends king7FriendsGO = (GameObject.FindGameObjectWithTag("FriendsDialog")).GetComponent<King7Friends>();
+            King7Friends king7FriendsGO = GameObject.FindGameObjectWithTag("FriendsDialog").GetComponent<King7Friends>();
             king7FriendsGO.isCanvasOverlay = true;
             king7FriendsGO.Show();
         }
