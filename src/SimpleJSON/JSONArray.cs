@@ -99,8 +99,8 @@ namespace SimpleJSON{
 			string tmp = "[ ";
 			foreach (JSONNode N in m_List)
 			{
-				// A comma precedes every item after the first, which is once tmp has grown past "[
-				// ".
+				// A comma precedes every item after the first, which is once
+				// tmp has grown past "[ ".
 				if (tmp.Length > 2)
 					tmp += ", ";
 				tmp += N.ToString();
