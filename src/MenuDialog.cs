@@ -161,12 +161,12 @@ public class MenuDialog : MonoBehaviour
 		// screen-space overlay canvas.
 		Vector2 mousePos = Input.mousePosition;
 		 
-		Vector3[] v = new Vector3[4];
-		// Corners come bottom-left, top-left, top-right, bottom-right, so v[0] holds the minimum
-		// and v[2] the maximum.
-		rt.GetWorldCorners(v);
+		Vector3[] corners = new Vector3[4];
+		// Corners come bottom-left, top-left, top-right, bottom-right, so corners[0] holds the
+		// minimum and corners[2] the maximum.
+		rt.GetWorldCorners(corners);
 		
-		if(mousePos.x < v[0].x || mousePos.x > v[2].x || mousePos.y < v[0].y || mousePos.y > v[2].y){
+		if(mousePos.x < corners[0].x || mousePos.x > corners[2].x || mousePos.y < corners[0].y || mousePos.y > corners[2].y){
 			StartCoroutine(Hide());
 		}
 	}

@@ -233,10 +233,10 @@ public class SettingDialog : MonoBehaviour
 		Vector2 mousePos = isCanvasOverlay?Input.mousePosition
             				: Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		 
-		Vector3[] v = new Vector3[4];
-		rt.GetWorldCorners(v);
+		Vector3[] corners = new Vector3[4];
+		rt.GetWorldCorners(corners);
 		
-		if(mousePos.x < v[0].x || mousePos.x > v[2].x || mousePos.y < v[0].y || mousePos.y > v[2].y){
+		if(mousePos.x < corners[0].x || mousePos.x > corners[2].x || mousePos.y < corners[0].y || mousePos.y > corners[2].y){
 			StartCoroutine(Hide());
 		}
 	}

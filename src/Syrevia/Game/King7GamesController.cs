@@ -656,10 +656,10 @@ namespace Syrevia.Game
             {
                 m_ScrollRect.movementType = ScrollRect.MovementType.Unrestricted;
             }
-            // i1 lays the items out around the first one, 220 units apart. Once it passes Count /
+            // slot lays the items out around the first one, 220 units apart. Once it passes Count /
             // 2 it jumps to the negative side. With 5 items the x positions are 0, 220, 440, -440
             // and -220, so the first game sits at the centre with neighbours on both sides.
-            int i1 = 0;
+            int slot = 0;
             foreach (var item in gameList)
             {
                 GameObject myGameObject = Instantiate(gameEntity);
@@ -670,13 +670,13 @@ namespace Syrevia.Game
                 gameEntityComponent.imgIcon.sprite = item.icon;
                 myGameObject.name = item.gameZone;
                 myGameObject.transform.SetParent(gameListPanel);
-                myGameObject.transform.localPosition = new Vector3(220 * i1, 0);
+                myGameObject.transform.localPosition = new Vector3(220 * slot, 0);
                 myGameObject.transform.localScale = new Vector3(1, 1, 0);
                 gameObj.Add(myGameObject);
-                i1++;
-                if (i1 > gameList.Count / 2)
+                slot++;
+                if (slot > gameList.Count / 2)
                 {
-                    i1 -= gameList.Count;
+                    slot -= gameList.Count;
                 }
             }
             bttnLength = gameObj.Count;
@@ -792,20 +792,20 @@ namespace Syrevia.Game
             
             UpdateGameList();
             float maxScale = 1.2f;
-            float minScale0 = 1.11f;
+            float maxIconScale = 1.11f;
             float minScale = 1.15f;
             for (int i = 0; i < gameObj.Count; i++)
             {
                 float iconX = gameObj[i].GetComponent<RectTransform>().position.x;
-                GameEntity gameEntity = gameObj[i].GetComponent<GameEntity>();
-                float screenWidth = Screen.width / 2;
+                GameEntity gameEntityComponent = gameObj[i].GetComponent<GameEntity>();
+                float halfScreenWidth = Screen.width / 2;
                 // Items left of x = 110 or past the right screen edge are reset to normal scale
                 // and keep their current sprite.
                 if (iconX > 110 && iconX < Screen.width)
                 {
                     // Linear falloff from 1.2 at the centre to 1.0 at the edge of the screen. With
                     // a half width of 540, an icon at x = 675 gets 1.2 - 135 * 0.2 / 540 = 1.15.
-                    float scale = maxScale - Math.Abs(screenWidth - iconX) * (maxScale - 1f) / screenWidth;
+                    float scale = maxScale - Math.Abs(halfScreenWidth - iconX) * (maxScale - 1f) / halfScreenWidth;
 
                     // Icons farther than half a screen from the centre would drop below 1, so the
                     // scale is floored at normal size.
@@ -817,17 +817,17 @@ namespace Syrevia.Game
                     // active sprite.
                     if (scale > minScale)
                     {
-                        gameEntity.imgIcon.sprite = gameList[i].iconActive;
+                        gameEntityComponent.imgIcon.sprite = gameList[i].iconActive;
                         // Maps scale 1.15..1.2 onto an inner icon scale of 1..1.11. At the centre,
                         // 1 + 0.05 * 0.11 / 0.05 = 1.11.
-                        float bigIconScale = 1 + (scale - minScale) * (minScale0 - 1) / (maxScale - minScale);
+                        float bigIconScale = 1 + (scale - minScale) * (maxIconScale - 1) / (maxScale - minScale);
 
-                        gameEntity.imgIcon.transform.localScale = new Vector3(bigIconScale, bigIconScale);
+                        gameEntityComponent.imgIcon.transform.localScale = new Vector3(bigIconScale, bigIconScale);
                     }
                     else
                     {
-                        gameEntity.imgIcon.sprite = gameList[i].icon;
-                        gameEntity.imgIcon.transform.localScale = new Vector3(0.99f, 0.99f);
+                        gameEntityComponent.imgIcon.sprite = gameList[i].icon;
+                        gameEntityComponent.imgIcon.transform.localScale = new Vector3(0.99f, 0.99f);
                     }
 
                     gameObj[i].transform.localScale = new Vector3(scale, scale, 0);
@@ -847,16 +847,16 @@ namespace Syrevia.Game
         public void btnNapTien_Click(int index)
         {
 
-            King7NapTien naptienGO = GameObject.FindGameObjectWithTag("NapTienDialog").GetComponent<King7NapTien>();
-            naptienGO.isCanvasOverlay = true;
-            naptienGO.Show(index==1? "KMK" : "KMS");
+            King7NapTien napTienDialog = GameObject.FindGameObjectWithTag("NapTienDialog").GetComponent<King7NapTien>();
+            napTienDialog.isCanvasOverlay = true;
+            napTienDialog.Show(index==1? "KMK" : "KMS");
         }
         public void btnInbox_Click()
         {
 
-            King7HopThu hopthuGO = GameObject.FindGameObjectWithTag("InboxDialog").GetComponent<King7HopThu>();
-            hopthuGO.isCanvasOverlay = true;
-            hopthuGO.Show(countEmailUnread);
+            King7HopThu inboxDialog = GameObject.FindGameObjectWithTag("InboxDialog").GetComponent<King7HopThu>();
+            inboxDialog.isCanvasOverlay = true;
+            inboxDialog.Show(countEmailUnread);
         }
 
         public void btnSetting_Click()
@@ -871,7 +871,7 @@ namespace Syrevia.Game
         }
         public void QuitGame()
         {
-            modalPanel.Show("Bạn có muốn thoát đăng nhập?", string.Empty, false, "Đồng ý", "Hủy", modelPanelOkClick, modelPanelCancelClick);
+            modalPanel.Show("Bạn có muốn thoát đăng nhập?", string.Empty, false, "Đồng ý", "Hủy", modalPanelOkClick, modalPanelCancelClick);
         }
         public void profile_Click()
         {
@@ -890,7 +890,7 @@ namespace Syrevia.Game
         /// <summary>
         /// Turns off auto-login so the Login scene does not sign straight back in.
         /// </summary>
-        void modelPanelOkClick()
+        void modalPanelOkClick()
         {
             if (sfs != null)
             {
@@ -900,7 +900,7 @@ namespace Syrevia.Game
             GameUserData.setIsAutoLogin(false);
             AutoFade.LoadLevel("Login");
         }
-        void modelPanelCancelClick()
+        void modalPanelCancelClick()
         {
 
         }
@@ -1160,9 +1160,9 @@ namespace Syrevia.Game
 
         public void btnFriends_Click()
         {
-            King7Friends king7FriendsGO = GameObject.FindGameObjectWithTag("FriendsDialog").GetComponent<King7Friends>();
-            king7FriendsGO.isCanvasOverlay = true;
-            king7FriendsGO.Show();
+            King7Friends friendsDialog = GameObject.FindGameObjectWithTag("FriendsDialog").GetComponent<King7Friends>();
+            friendsDialog.isCanvasOverlay = true;
+            friendsDialog.Show();
         }
         public void btnDoiThuong_Click()
         {
