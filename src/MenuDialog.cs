@@ -33,8 +33,6 @@ public class MenuDialog : MonoBehaviour
 		if ( !dialog)
 		{
 			dialog = FindObjectOfType(typeof (MenuDialog)) as MenuDialog;
-			if ( !dialog){
-			}
 		} 
 		 
 		return dialog;

@@ -58,8 +58,6 @@ public class SettingDialog : MonoBehaviour
 		if ( !settingDialog)
 		{
 			settingDialog = FindObjectOfType(typeof (SettingDialog)) as SettingDialog;
-			if ( !settingDialog){
-			}
 		} 
 		 
 		return settingDialog;
