@@ -386,9 +386,8 @@ namespace Syrevia.Game
             {
                 if (pms.GetBool("status"))
                 {
-                    int countEmailUnread = pms.GetInt("countEmailUnread");
                     // The stored count follows every result. A zero result hides the badge.
-                    this.countEmailUnread = countEmailUnread;
+                    countEmailUnread = pms.GetInt("countEmailUnread");
                     if (countEmailUnread > 0)
                     {
                         imgEmailUnread.gameObject.SetActive(true);
